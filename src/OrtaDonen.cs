@@ -237,7 +237,7 @@ public class OrtaDonen : MonoBehaviour {
         yield return new WaitForSeconds(1.3f);
         OrtaHiz = -0.4f;
         yield return new WaitForSeconds(0.3f);
-        OrtaHiz = 0.8f;
+        OrtaHiz = -0.8f;
         yield return new WaitForSeconds(0.3f);
         OrtaHiz = -1.2f;
         yield return new WaitForSeconds(0.3f);
