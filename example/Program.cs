@@ -48,7 +48,6 @@ public static class Program
         int n = 1;
         float x = 0, y = 0;
         KeyCode key;
-        GameObject button = w.Length == 2 ? Find(w[1]) : null;
         Release();
         if (w.Length == 2 && w[0] == "wait" && int.TryParse(w[1], out n))
         {
@@ -64,23 +63,16 @@ public static class Program
             Input.touches = new Touch[] { new Touch { phase = TouchPhase.Began, position = new Vector2(x, y) } };
             Frames(1);
         }
-        else if (line.Trim() == "mouse")
+        else if (w.Length == 1 && w[0] == "mouse")
         {
             Input.mouse = true;
             Frames(1);
         }
-        else if (w.Length == 2 && w[0] == "click" && button != null && button.GetComponent<Button>() != null)
+        else if (w.Length == 2 && w[0] == "click")
         {
-            if (!button.active)
-            {
-                Console.WriteLine(w[1] + " is hidden");
-                return;
-            }
-            EventSystem.pressed = button.GetComponent<Button>();
-            Input.mouse = true;
-            Frames(1);
+            Click(w[1]);
         }
-        else if (line.Trim() == "show")
+        else if (w.Length == 1 && w[0] == "show")
         {
             Show();
         }
@@ -93,6 +85,27 @@ public static class Program
     public static GameObject Find(string name)
     {
         return PlayerLoop.objects.Find(o => o.name == name);
+    }
+
+    // Unity's event system presses a button during Update, with the mouse.
+    static void Click(string name)
+    {
+        GameObject o = Find(name);
+        Button button = o == null ? null : o.GetComponent<Button>();
+        if (button == null)
+        {
+            Console.WriteLine("no button " + name);
+        }
+        else if (!o.active)
+        {
+            Console.WriteLine(name + " is hidden");
+        }
+        else
+        {
+            EventSystem.pressed = button;
+            Input.mouse = true;
+            Frames(1);
+        }
     }
 
     static void Release()
