@@ -40,7 +40,7 @@ namespace UnityEngine
                 }
             }
             Triggers();
-            Send(Scripts(), "Update");
+            Send("Update");
             foreach (Routine r in routines.ToArray())
             {
                 if (time >= r.at - 1e-4)
@@ -48,8 +48,8 @@ namespace UnityEngine
                     Step(r);
                 }
             }
-            Send(Scripts(), "LateUpdate");
-            Send(Scripts(), "OnGUI");
+            Send("LateUpdate");
+            Send("OnGUI");
             Input.EndFrame();
             if (next != null)
             {
@@ -86,9 +86,9 @@ namespace UnityEngine
             return scripts;
         }
 
-        static void Send(List<MonoBehaviour> scripts, string method)
+        static void Send(string method)
         {
-            foreach (MonoBehaviour b in scripts)
+            foreach (MonoBehaviour b in Scripts())
             {
                 if (b.started)
                 {
