@@ -40,7 +40,6 @@ public class OrtaDonen : MonoBehaviour {
     public static bool dön = true;
     public int sayi1 = 1;
     public int sayi2 = 1;
-    private static Dictionary<string, int> ak;
 
 
     /// <summary>
