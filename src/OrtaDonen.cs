@@ -676,8 +676,8 @@ public class OrtaDonen : MonoBehaviour {
         // how oyunuBaslat finds the scene.
         enSonlevelString = ensonSayiLevel.ToString();
         int.TryParse(enSonlevelString, out ensonSayiLevel);
-        ensonLevelİsmi.text = "Seviye " + enSonlevelString.ToString();
-        YuklenenLevelAdi.text = enSonlevelString.ToString();
+        ensonLevelİsmi.text = "Seviye " + enSonlevelString;
+        YuklenenLevelAdi.text = enSonlevelString;
     }
 
     void levelUpses()
