@@ -59,7 +59,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J1_MenuShowsSavedLevel()
+    public void MenuShowsSavedLevel()
     {
         OrtaDonen game = Begin(0, "MainMenu");
         Assert.Equal("Seviye 1", game.ensonLevelİsmi.text);
@@ -74,7 +74,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_StartSavedLevel()
+    public void StartSavedLevel()
     {
         Begin(4, "MainMenu");
         Run("touch 400 100");
@@ -86,7 +86,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_LevelSpeed()
+    public void LevelSpeed()
     {
         OrtaDonen game = Begin(0, "6");
         Run("wait 10");
@@ -94,7 +94,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_FireByTouchAndButton()
+    public void FireByTouchAndButton()
     {
         OrtaDonen game = Begin(0, "1");
         Run("touch 400 100", "wait 30", "click fire", "wait 1");
@@ -103,7 +103,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_BallSticks()
+    public void BallSticks()
     {
         OrtaDonen game = Begin(0, "1");
         Run("key UpArrow", "wait 1");
@@ -120,7 +120,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_CollisionFailsLevel()
+    public void CollisionFailsLevel()
     {
         OrtaDonen game = Begin(3, "3");
         Run("key UpArrow", "wait 1", "key UpArrow", "wait 1");
@@ -141,7 +141,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_ClearingLevel()
+    public void ClearingLevel()
     {
         OrtaDonen game = Begin(0, "1");
         for (int i = 0; i < 5; i++)
@@ -161,7 +161,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_Restart()
+    public void Restart()
     {
         Begin(0, "3");
         Run("key UpArrow", "wait 5", "click restart");
@@ -171,7 +171,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_ResetProgress()
+    public void ResetProgress()
     {
         Begin(5, "MainMenu");
         Run("click reset", "wait 1");
@@ -182,7 +182,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_Rate()
+    public void Rate()
     {
         Begin(0, "MainMenu");
         Run("click rate");
@@ -191,7 +191,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_Escape()
+    public void Escape()
     {
         Begin(0, "2");
         Run("wait 1", "key Escape");
@@ -202,7 +202,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_SKey()
+    public void SKey()
     {
         Begin(0, "MainMenu");
         Run("key S");
@@ -210,7 +210,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_PreplacedBallLine()
+    public void PreplacedBallLine()
     {
         Begin(0, "1");
         Run("wait 30");
@@ -223,7 +223,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_UprightChild()
+    public void UprightChild()
     {
         OrtaDonen game = Begin(0, "1");
         Run("wait 30");
@@ -232,7 +232,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_WideLine()
+    public void WideLine()
     {
         Begin(0, "1");
         Run("key UpArrow", "wait 1");
@@ -243,7 +243,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_ShootIntoPool()
+    public void ShootIntoPool()
     {
         Begin(0, "1");
         Run("key UpArrow", "mouse");
